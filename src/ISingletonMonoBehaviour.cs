@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Lets a MonoBehaviour report whether it is the singleton instance.
+/// </summary>
+internal interface ISingletonMonoBehaviour
+{
+    bool isSingletonObject { get; }
+}
