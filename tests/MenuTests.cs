@@ -1,0 +1,93 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void MenuStartClearsTheFirstRunAndSetsUpAdsMusicAndMainScreen()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("1-1-0-score", "left over");
+		Application.levelBuilder = Scenes.Build;
+		Application.LoadLevelNow(0);
+		string printed = Game.Click("wait 0.1");
+		Assert.False(PlayerPrefs.HasKey("1-1-0-score"));
+		Assert.Equal(1, PlayerPrefs.GetInt("RESET"));
+		Assert.Contains("Init AL", printed);
+		Assert.Contains("music: gameMusic", printed);
+		Assert.Contains("screens: MAINmenuPANEL mainScreen\n", printed);
+
+		PlayerPrefs.SetString("BrainyAdsRemoved", "true");
+		Application.LoadLevelNow(0);
+		Assert.DoesNotContain("Init AL", Game.Click("wait 0.1"));
+	}
+
+	[Fact]
+	public void SoundTurnsOffAndOnInTheMenuAndTheRound()
+	{
+		mainMenu menu = Game.Menu();
+		Game.Click("turnAudioOff");
+		Assert.Equal(0, AudioController.GetGlobalVolume());
+		Assert.True(menu.audioOn.gameObject.activeSelf);
+		Assert.False(menu.audioOff.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetFloat("AUDIOCONTROLL"));
+		Assert.DoesNotContain("audio: ", Game.Click("letsPlayGame"));
+
+		Game.Load(1);
+		Assert.True(Scenes.round.audioOn.gameObject.activeSelf);
+		Game.Click("turnAudoioOn");
+		Assert.Equal(1, AudioController.GetGlobalVolume());
+		Assert.True(Scenes.round.audioOff.gameObject.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetFloat("AUDIOCONTROLL"));
+	}
+
+	[Fact]
+	public void HowToPlayShowsAndHides()
+	{
+		mainMenu menu = Game.Menu();
+		Game.Click("showHowToplay");
+		Assert.Equal(new[] { 0f, 1f }, new[] { menu.mainScreen.alpha, menu.howToPlay.alpha });
+		Game.Click("hideHowToPlay");
+		Assert.Equal(new[] { 1f, 0f }, new[] { menu.mainScreen.alpha, menu.howToPlay.alpha });
+	}
+
+	[Fact]
+	public void SoloGameLoadsTheRoundWithTheChosenModeAndCard()
+	{
+		mainMenu menu = Game.Menu();
+		Game.Click("letsPlayGame", "backFromLetsPlayToMenu");
+		Assert.Equal(1, menu.mainScreen.alpha);
+		Game.Click("letsPlayGame", "gameModeSelect 2", "backToGameMoveScreenLetsplay");
+		Assert.Equal(new[] { 1f, 0f }, new[] { menu.gameModes.alpha, menu.cardSelect.alpha });
+		Game.Click("gameModeSelect 3", "selectCard 5", "selectCard 2");
+		Assert.Equal(new[] { false, true, false, false, false, false }, Scenes.cards.cardHighlights.Select(h => h.activeSelf));
+		Assert.True(Scenes.cards.letsPlayAction.activeSelf);
+		Game.Click("loadGame");
+		Assert.Equal(new[] { 1f, 0f }, new[] { menu.loadingScreen.alpha, menu.cardSelect.alpha });
+		Assert.Contains("level 1 loaded", Game.Click("loadGameNow"));
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(new[] { 3, 2 }, new[] { gameLogic.GAMEMODE, gameLogic.GAMECARD });
+	}
+
+	[Fact]
+	public void HighScoresKeepTheTopTenByTimeInModeOneAndByScoreElsewhere()
+	{
+		Game.Menu();
+		gameLogic.GAMEMODE = 1;
+		mainMenu.updateScores(2, 125.7f, 1234, true);
+		mainMenu.updateScores(2, 60f, 50, true);
+		mainMenu.updateScores(2, 10f, 9999, false);
+		string screen = Game.Click("showHighScores 2");
+		Assert.Contains(" highScores\n", screen);
+		Assert.Contains("1. 00000050 1:00\n2. 00001234 2:05\n3.  \n", screen);
+		Assert.Contains("10.  \n", Game.Click("hideHighScores", "showHighScores 1"));
+
+		gameLogic.GAMEMODE = 2;
+		for (int score = 1; score <= 11; score++) mainMenu.updateScores(2, 0, score * 10);
+		screen = Game.Click("showHighScores 2");
+		Assert.Contains("1. 00000110 0:00\n", screen);
+		Assert.Contains("10. 00000020 0:00\n", screen);
+		Assert.False(PlayerPrefs.HasKey("2-2-10-score"));
+	}
+}
