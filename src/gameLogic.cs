@@ -513,6 +513,7 @@ public class gameLogic : MonoBehaviour {
 
 	}
 	private void GameOverScreens(bool success) {
+		int playedCard = GAMECARD;
 
 		// Multipliers compound in order. With 200 points and one each of 2x and 3x, the score
 		// becomes 400 and then 1200. Two 2x gives 4x.
@@ -556,13 +557,13 @@ public class gameLogic : MonoBehaviour {
 			if(success) {
 				timerResultLabel.text = "your time was: " + secondsDone.ToString("F2") + " seconds";
 				GAMECARD ++;
-				// Card 6 wraps to 0.
-				if(GAMECARD > 6) GAMECARD = 0;
+				// Card 6 wraps to 1.
+				if(GAMECARD > 6) GAMECARD = 1;
 			}
 		}
 
 		Debug.Log ("in game over, check for multi-player and update scores");
-		mainMenu.updateScores(GAMECARD,(maxTimer - gameTimer),points,BINGO);
+		mainMenu.updateScores(playedCard,(maxTimer - gameTimer),points,BINGO);
 
 		// Interstitials are shown only in solo games without the ads-removed flag.
 		if(!PlayerPrefs.GetString("BrainyAdsRemoved").Equals("true") && !PlayerPrefs.HasKey("CurrentMatch")) 
@@ -703,7 +704,7 @@ public class gameLogic : MonoBehaviour {
 	/// </summary>
 	public void nextLevelFold() {
 		GAMECARD ++;
-		if(GAMECARD > 6) GAMECARD = 0;
+		if(GAMECARD > 6) GAMECARD = 1;
 		nextLevel();
 	}
 	public void nextLevel() {

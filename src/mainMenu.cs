@@ -40,8 +40,6 @@ public class mainMenu : MonoBehaviour
         }
 
 
-		setAudioState ();
-
 		AudioController.PlayMusic ("gameMusic");
 		hideAllScreens ();
 		mainScreen.alpha = 1;

@@ -5,22 +5,30 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void MenuStartClearsTheFirstRunAndSetsUpAdsMusicAndMainScreen()
+	public void MenuStartClearsTheFirstRunRestoresTheSoundAndSetsUpAdsMusicAndMainScreen()
 	{
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetString("1-1-0-score", "left over");
-		Application.levelBuilder = Scenes.Build;
-		Application.LoadLevelNow(0);
-		string printed = Game.Click("wait 0.1");
+		PlayerPrefs.SetFloat("AUDIOCONTROLL", 0);
+		PlayerPrefs.SetInt("1-1-0-score", 5);
+		AudioController.SetGlobalVolume(1);
+		string printed = Game.Load(0);
 		Assert.False(PlayerPrefs.HasKey("1-1-0-score"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RESET"));
+		Assert.Equal(1, PlayerPrefs.GetFloat("AUDIOCONTROLL"));
 		Assert.Contains("Init AL", printed);
 		Assert.Contains("music: gameMusic", printed);
 		Assert.Contains("screens: MAINmenuPANEL mainScreen\n", printed);
 
+		PlayerPrefs.SetFloat("AUDIOCONTROLL", 0);
 		PlayerPrefs.SetString("BrainyAdsRemoved", "true");
-		Application.LoadLevelNow(0);
-		Assert.DoesNotContain("Init AL", Game.Click("wait 0.1"));
+		Assert.DoesNotContain("Init AL", Game.Load(0));
+		Assert.Equal(0, AudioController.GetGlobalVolume());
+		Assert.True(Scenes.menu.audioOn.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetFloat("AUDIOCONTROLL"));
+
+		PlayerPrefs.SetFloat("AUDIOCONTROLL", 1);
+		Game.Load(0);
+		Assert.Equal(1, AudioController.GetGlobalVolume());
 	}
 
 	[Fact]
