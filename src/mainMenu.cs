@@ -86,6 +86,17 @@ public class mainMenu : MonoBehaviour
 
 		Cashplay.Client.Init();
 
+		// A purchase or a restore of the remove-ads product sets the flag that Start and
+		// gameLogic read.
+		SmartIAP.Instance().OnPurchased += delegate(string productId)
+		{
+			if (productId == "com.brainybingo.removeads")
+			{
+				PlayerPrefs.SetString("BrainyAdsRemoved", "true");
+				PlayerPrefs.Save();
+			}
+		};
+
 	}
 
 	public void startMultiplayer()

@@ -98,4 +98,28 @@ public class MenuTests
 		Assert.Contains("10. 00000020 0:00\n", screen);
 		Assert.False(PlayerPrefs.HasKey("2-2-10-score"));
 	}
+
+	[Fact]
+	public void RemoveAdsTakesEffectOnlyWhenTheStoreReportsItPaid()
+	{
+		Game.Menu();
+		Game.Click("onRemoveAds", "onRestore");
+		Assert.False(PlayerPrefs.HasKey("BrainyAdsRemoved"));
+		Game.Round(2, 1);
+		Assert.Contains("interstitial asked for", Game.Claim(0, 5, 10, 15, 20));
+
+		Game.Load(0);
+		SmartIAP.Instance().paid = true;
+		try
+		{
+			Game.Click("onRemoveAds");
+		}
+		finally
+		{
+			SmartIAP.Instance().paid = false;
+		}
+		Assert.Equal("true", PlayerPrefs.GetString("BrainyAdsRemoved"));
+		Game.Load(1);
+		Assert.DoesNotContain("interstitial", Game.Claim(0, 5, 10, 15, 20));
+	}
 }
