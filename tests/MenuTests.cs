@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -121,5 +122,44 @@ public class MenuTests
 		Assert.Equal("true", PlayerPrefs.GetString("BrainyAdsRemoved"));
 		Game.Load(1);
 		Assert.DoesNotContain("interstitial", Game.Claim(0, 5, 10, 15, 20));
+	}
+
+	[Fact]
+	public void CashMatchPlaysCardFourInModeOneInTheMatchOrderAndReportsTheScore()
+	{
+		Game.Menu();
+		gameLogic.GAMEMODE = 2;
+		Game.Click("startMultiplayer");
+		string match = PlayerPrefs.GetString("CurrentMatch");
+		Assert.StartsWith("match-", match);
+		Assert.Equal(new[] { 1, 4, 1 }, new[] { gameLogic.GAMEMODE, gameLogic.GAMECARD, Application.loadedLevel });
+		int[] calls = Calls();
+		Assert.Equal(new[] { 101 }, Enumerable.Range(0, 25).Select(Scenes.round.doIHaveABonus).Where(bonus => bonus != 0));
+		Game.Load(1);
+		Assert.Equal(calls, Calls());
+
+		string printed = Game.Claim(0, 1, 2, 3, 4);
+		Assert.Contains("cashplay: score 0 reported for " + match, printed);
+		Assert.DoesNotContain("interstitial", printed);
+		Assert.False(PlayerPrefs.HasKey("CurrentMatch"));
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	static int[] Calls()
+	{
+		List<int> calls = new List<int>();
+		foreach (string wait in new[] { "wait 2", "wait 5", "wait 5" })
+		{
+			Game.Click(wait);
+			calls.Add(gameLogic.activeBall);
+		}
+		return calls.ToArray();
+	}
+
+	[Fact]
+	public void MoreGamesAsksForAnInterstitial()
+	{
+		Game.Menu();
+		Assert.Contains("applovin: interstitial asked for", Game.Click("showMoreGames"));
 	}
 }
