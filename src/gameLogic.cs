@@ -340,6 +340,9 @@ public class gameLogic : MonoBehaviour {
 			actionValue = "chess-100";
 			AudioController.Play("voiceBonus",100,1.5f,0);
 			AudioController.Play("badBonus");
+			// The minus chest costs 100 points, floored at 0 as a wrong claim is.
+			points -= 100;
+			if(points < 0) points = 0;
 		}
 		if( finalBonus == 5) {
 			actionValue = "chess-game-over";
@@ -639,13 +642,14 @@ public class gameLogic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Target k shows the number k places ahead of the call counter, coloured and lettered by its
-	/// column.
+	/// Target k shows the number k places ahead of the call counter, wrapping after the 75th,
+	/// coloured and lettered by its column.
 	/// </summary>
 	private void setTargets() {
 		int setTrackNumber = 0;
 		foreach(UISprite target in targetSet) {
-			int letterSet = (numberSet[currentNumberCounter + setTrackNumber]-1) / 15;
+			int targetNumber = numberSet[(currentNumberCounter + setTrackNumber) % 75];
+			int letterSet = (targetNumber-1) / 15;
 			if(letterSet == 0 ) {
 				target.spriteName = "purple";
 				target.transform.FindChild("LETTER").transform.GetComponent<UILabel>().text = "B";
@@ -667,7 +671,7 @@ public class gameLogic : MonoBehaviour {
 				target.transform.FindChild("LETTER").transform.GetComponent<UILabel>().text = "O";
 			}
 
-			target.transform.FindChild("NMBER").transform.GetComponent<UILabel>().text = numberSet[currentNumberCounter + setTrackNumber].ToString();
+			target.transform.FindChild("NMBER").transform.GetComponent<UILabel>().text = targetNumber.ToString();
 			setTrackNumber ++;
 		}
 	}

@@ -55,10 +55,9 @@ public class generateNumbers : MonoBehaviour {
 	}
 
 	private void setNumberRandom() {
-		// The int Random.Range excludes count-1, so indexes run 0..count-2 and the last entry
-		// never moves.
-		int a = Random.Range(0,(count-1));
-		int b = Random.Range(0,(count-1));
+		// The int Random.Range excludes count, so indexes run 0..count-1.
+		int a = Random.Range(0,count);
+		int b = Random.Range(0,count);
 		int temp = numbers[b];
 		numbers[b] = numbers[a];
 		numbers[a] = temp; 

@@ -38,10 +38,10 @@ public class rollingTiles : MonoBehaviour
 		// step.
 		Speed = gameLogic.tileSpeed;
 		timer -= Time.deltaTime;
-		// A tile outside the active letter set keeps re-centring on its current row instead of
-		// advancing; wild tiles always scroll.
+		// A tile outside the active letter set keeps re-centring on the row it last showed instead
+		// of advancing; wild tiles always scroll.
 		if (GetComponent<generateNumbers> ().LetterSet != gameLogic.LetterSet & !isWild) {
-			transform.FindChild ("Scroll View").transform.FindChild ("UIWrap Content").transform.GetChild (index).GetComponent<UICenterOnClick> ().OnClick ();	
+			transform.FindChild ("Scroll View").transform.FindChild ("UIWrap Content").transform.GetChild (lastSnap).GetComponent<UICenterOnClick> ().OnClick ();	
 		} else {
 			if (!stopScrolling) {
 				if (timer <= 0) {

@@ -35,6 +35,8 @@ public class RoundTests
 			Assert.All(items, item => Assert.Equal(mark, Mark(item)));
 		}
 
+		// A second target reads one call ahead, past the 75th at the last call.
+		round.targetSet.Add(round.targetSet[0]);
 		List<int> calls = new List<int>();
 		for (int frame = 0; frame < 5000 && calls.Count < 75; frame++)
 		{
@@ -148,10 +150,11 @@ public class RoundTests
 		bonus[0] = bonus[1] = 101;
 		bonus[2] = 102;
 		bonus[3] = 103;
-		round.points = 10;
-		Assert.True(new[] { 0, 1, 2, 3 }.All(box => round.bonusActionCheck(box, true)));
+		bonus[4] = 104;
+		round.points = 110;
+		Assert.True(new[] { 0, 1, 2, 3, 4 }.All(box => round.bonusActionCheck(box, true)));
 		Assert.False(round.bonusActionCheck(0, true));
-		Assert.Equal(new[] { "chess-2x", "chess-2x", "chees-3x", "chess-5x", null, null },
+		Assert.Equal(new[] { "chess-2x", "chess-2x", "chees-3x", "chess-5x", "chess-100", null },
 			round.powerUpIcons.Select(icon => icon.alpha >= 1 ? icon.spriteName : null));
 		Assert.Contains("BINGO  score 600", Game.Claim(0, 5, 10, 15, 20));
 	}
