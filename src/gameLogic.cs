@@ -113,7 +113,7 @@ public class gameLogic : MonoBehaviour {
 		if (PlayerPrefs.HasKey("CurrentMatch")) {
 			// The seed comes only from the match key, so the same key gives the same call order
 			// and bonus layout. A hash of zero or below falls back to 1111.
-			int gameSeed = @PlayerPrefs.GetString("CurrentMatch").GetHashCode();
+			int gameSeed = PlayerPrefs.GetString("CurrentMatch").GetHashCode();
 			if (gameSeed > 0) Random.seed = gameSeed;
 			else Random.seed = 1111;
 			Debug.Log ("Using fixed seed of: " + gameSeed);
