@@ -84,7 +84,6 @@ public class generateNumbers : MonoBehaviour {
 			transform.FindChild("Scroll View").gameObject.SetActive(true);
 			updateNumbers = true;
 			int numCount = 0;
-			int myBonus = GameObject.Find("CODE").transform.GetComponent<gameLogic>().doIHaveABonus(BOXID);
 			// numbers needs at least one entry per child of tileHolder.
 			foreach(Transform t in tileHolder.transform) {
 				UILabel theShowLabel = t.GetComponent<UIButton>().transform.FindChild("Label").gameObject.transform.GetComponent<UILabel>();
